@@ -1,0 +1,18 @@
+using GoogleMobileAds.Api;
+using System.Collections.Generic;
+
+namespace GoogleMobileAds.Common
+{
+    /// <summary>
+    /// Keys for GetText and GetImageByteArray come from GetAvailableAssetNames.
+    /// </summary>
+    internal interface ICustomNativeTemplateClient
+    {
+        string GetTemplateId();
+        byte[] GetImageByteArray(string key);
+        List<string> GetAvailableAssetNames();
+        string GetText(string key);
+        void PerformClick(string assetName);
+        void RecordImpression();
+    }
+}
