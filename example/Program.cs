@@ -30,6 +30,8 @@ public static class example
 
 	public static void start()
 	{
+		// SEED=n makes the draws repeat from run to run, as Unity's Random.InitState does.
+		if (int.TryParse(Environment.GetEnvironmentVariable("SEED"), out int seed)) UnityEngine.Random.InitState(seed);
 		Application.quit = false;
 		SceneManager.LoadScene("title");
 		first_frame();

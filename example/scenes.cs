@@ -200,7 +200,7 @@ public static class scenes
 		side.AddComponent<SideGuard>();
 		child(side, box(make("guard_L", -10.5f, 1.5f, -15, 1, 3, 30)));
 		child(side, box(make("guard_R", 10.5f, 1.5f, -15, 1, 3, 30)));
-		var plane = make("hikouki", -12, 20, -10);
+		var plane = make("hikouki", -10, 20, -10);
 		plane.AddComponent<Hikouki_CTRL>().coin_ref = coin;
 		top.Tower = tower;
 		top.Side = side;

@@ -540,6 +540,8 @@ public class UI_TOP : MonoBehaviour {
 			if (chk_no == 1)
 			{
 				level_up_back.transform.localPosition = V_Level_bk;
+				// OK closes the panel without a choice (b_ok), so it is shown with it.
+				B_OK.transform.localPosition = V_rank_ok;
 				T_Tower.text = string.Format("Level " + Tower_level);
 				T_Hikouki.text = string.Format("Level " + Hikouki_level);
 				T_Guard.text = string.Format("Level " + Side_level);
@@ -581,6 +583,7 @@ public class UI_TOP : MonoBehaviour {
 			T_Missile.transform.localPosition = V_away;
 			level_up_j.transform.localPosition = V_away;
 			level_up_e.transform.localPosition = V_away;
+			B_OK.transform.localPosition = V_away;
 			LV_UP_STATE = 3;
 		}
 		if (LV_UP_STATE == 3)
