@@ -88,9 +88,7 @@ namespace UnityEngine
 		internal virtual Component copy() => (Component)MemberwiseClone();
 	}
 
-	public class Behaviour : Component { }
-
-	public class MonoBehaviour : Behaviour
+	public class MonoBehaviour : Component
 	{
 		internal bool started;
 	}
