@@ -149,7 +149,7 @@ public class UI_TOP : MonoBehaviour {
 	void set_val()
 	{
 		ss = string.Format("{0}",coin_num);
-		coin_num_text.text = string.Format(ss);
+		coin_num_text.text = ss;
 
 	}
 	void Awake()
@@ -388,10 +388,10 @@ public class UI_TOP : MonoBehaviour {
 			T_Guard.transform.localPosition = V_menu_item_y + V_Level_text + V_Guard;
 			B_Missile.transform.localPosition = V_menu_item_y + V_Missile;
 			T_Missile.transform.localPosition = V_menu_item_y + V_Level_text + V_Missile;
-			T_Tower.text = string.Format("Level " + Tower_level);
-			T_Hikouki.text = string.Format("Level " + Hikouki_level);
-			T_Guard.text = string.Format("Level " + Side_level);
-			T_Missile.text = string.Format("Level " + Missile_level);
+			T_Tower.text = "Level " + Tower_level;
+			T_Hikouki.text = "Level " + Hikouki_level;
+			T_Guard.text = "Level " + Side_level;
+			T_Missile.text = "Level " + Missile_level;
 
 
 			if (l_flag == 0)
@@ -542,10 +542,10 @@ public class UI_TOP : MonoBehaviour {
 				level_up_back.transform.localPosition = V_Level_bk;
 				// OK closes the panel without a choice (b_ok), so it is shown with it.
 				B_OK.transform.localPosition = V_rank_ok;
-				T_Tower.text = string.Format("Level " + Tower_level);
-				T_Hikouki.text = string.Format("Level " + Hikouki_level);
-				T_Guard.text = string.Format("Level " + Side_level);
-				T_Missile.text = string.Format("Level " + Missile_level);
+				T_Tower.text = "Level " + Tower_level;
+				T_Hikouki.text = "Level " + Hikouki_level;
+				T_Guard.text = "Level " + Side_level;
+				T_Missile.text = "Level " + Missile_level;
 				if (l_flag == 0)
 				{
 					level_up_j.transform.localPosition = V_Level_message;
@@ -727,22 +727,18 @@ public class UI_TOP : MonoBehaviour {
 		// c_flag tells a first run (600 coins) from a saved one; ulong.Parse throws if the stored
 		// string is not a valid number.
 		int c_flag = PlayerPrefs.GetInt("c_flag");
-		string tmpstr;
-		tmpstr = PlayerPrefs.GetString("coin_num");
 		if (c_flag == 0)
 		{
 			coin_num = 600;
 		}
 		else
 		{
-			coin_num = ulong.Parse(tmpstr);
+			coin_num = ulong.Parse(PlayerPrefs.GetString("coin_num"));
 		}
 	}
 	void save_coin()
 	{
-		string tmpstr;
-		tmpstr = coin_num.ToString();
-		PlayerPrefs.SetString("coin_num", tmpstr);
+		PlayerPrefs.SetString("coin_num", coin_num.ToString());
 		PlayerPrefs.SetInt("c_flag", 1);//保存してるかどうかのフラグ
 	}
 	void load_level()

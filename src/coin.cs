@@ -38,8 +38,7 @@ public class coin : MonoBehaviour {
 		{
 
 			//フラグ2の時、マグネットの効果
-			GameObject boo2;
-			boo2 = (GameObject)Instantiate(boom2);
+			GameObject boo2 = Instantiate(boom2);
 			boo2.transform.position = gameObject.transform.position;
 			boo2.GetComponent<coin_get>().state = 1;
 			Destroy(gameObject);
@@ -53,9 +52,7 @@ public class coin : MonoBehaviour {
 			//ベロシティチェック
 			coin_vel = transform.GetComponent<Rigidbody>().velocity;
 
-			float norm;
-			norm = coin_vel.magnitude;
-			if (norm < 0.01)
+			if (coin_vel.magnitude < 0.01)
 			{
 				//高く積んで速度が止まった時に落とす
 				transform.GetComponent<Rigidbody>().velocity = new Vector3(0, -0.02f, 0);
@@ -77,8 +74,7 @@ public class coin : MonoBehaviour {
 				if (flag == 0)
 				{
 					//フラグ0の時、落とした
-					GameObject boo;
-					boo = (GameObject)Instantiate(boom);
+					GameObject boo = Instantiate(boom);
 					boo.transform.position = gameObject.transform.position;
 					boo.GetComponent<coin_get>().state = 1;
 					//エフェクトセット

@@ -60,13 +60,8 @@ using UnityEngine;
 		}
 		if (flag_dn == 1)
 		{
-			Vector3 tmpvel;
 			//ベロシティチェック
-			tmpvel = transform.GetComponent<Rigidbody>().velocity;
-
-			float norm;
-			norm = tmpvel.magnitude;
-			if (norm < 0.1)
+			if (transform.GetComponent<Rigidbody>().velocity.magnitude < 0.1)
 			{ 
 				//高く積んで速度が止まった時に落とす
 				transform.GetComponent<Rigidbody>().velocity = new Vector3(0, -0.2f, 0);

@@ -22,16 +22,12 @@ public class title : MonoBehaviour
     void Start()
     {
         //create new button event on Play
-        Button bPLAY_J = B_PLAY_J.GetComponent<Button>();
-        bPLAY_J.onClick.AddListener(TaskOnClick_play);
-        Button bPLAY_E = B_PLAY_E.GetComponent<Button>();
-        bPLAY_E.onClick.AddListener(TaskOnClick_play);
+        B_PLAY_J.onClick.AddListener(TaskOnClick_play);
+        B_PLAY_E.onClick.AddListener(TaskOnClick_play);
 
         //create new button event on End
-        Button bEND_J = B_END_J.GetComponent<Button>();
-        bEND_J.onClick.AddListener(TaskOnClick_end);
-        Button bEND_E = B_END_E.GetComponent<Button>();
-        bEND_E.onClick.AddListener(TaskOnClick_end);
+        B_END_J.onClick.AddListener(TaskOnClick_end);
+        B_END_E.onClick.AddListener(TaskOnClick_end);
 
         
         // The other language's buttons are moved far off screen rather than disabled. All four
