@@ -97,7 +97,7 @@ public static class example
 		{
 			var reels = Object.FindObjectsOfType<Transform>().Where(t => t.name.StartsWith("reel") && t.position.y < 400);
 			say("roulette: " + string.Join(", ", reels.Select(t => t.name + " y " + t.position.y.ToString("0.00"))));
-			if (r.tage_coin != null) say("pocket coin colour " + r.tage_coin.GetComponent<Renderer>().material.color);
+			if (r.target_coin != null) say("pocket coin colour " + r.target_coin.GetComponent<Renderer>().material.color);
 		}
 		if (r != null && r.r_game_text.transform.position.x != -100) say("result \"" + r.r_game_text.GetComponent<TextMesh>().text + "\"");
 		if (top != null)

@@ -13,8 +13,8 @@ public class Tower_CTRL : MonoBehaviour {
 	int z_r;
 	float y;
 	float unit_y;
-	float tage_x;
-	float tage_z;
+	float target_x;
+	float target_z;
 
 	// Awake
 	void Awake(){
@@ -35,15 +35,15 @@ public class Tower_CTRL : MonoBehaviour {
 		// flag counts the pending requests, as each Tower or 777 result adds one; one tower is
 		// built a frame and its request counted off.
 		if (flag > 0) {
-			tage_x = 0.01f * (x_min + Random.Range (0, x_r));
-			tage_z = 0.01f * (z_min + Random.Range (0, z_r));
+			target_x = 0.01f * (x_min + Random.Range (0, x_r));
+			target_z = 0.01f * (z_min + Random.Range (0, z_r));
 			// level + 1 covers, unit_y apart from y 4, so each has room to sink its 2 units;
 			// each is linked to the one above it, which it wakes when it goes.
 			y = 4.0f;
 			GameObject below = null;
 			for (int i = 0; i <= level; i++) {
 				GameObject c = Instantiate (cover);
-				c.transform.position = new Vector3 (tage_x, y, tage_z);
+				c.transform.position = new Vector3 (target_x, y, target_z);
 				c.GetComponent<coin_cover> ().flag = -1;
 				if (below != null) {
 					below.GetComponent<coin_cover> ().makizoe = c;

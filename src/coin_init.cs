@@ -5,7 +5,7 @@ using UnityEngine;
 /// children left.
 /// </summary>
 public class coin_init : MonoBehaviour {
-	private int a;
+	private int has_child;
 	private int coin_lock;
 	private GameObject tmp;
 	// Use this for initialization
@@ -18,14 +18,14 @@ public class coin_init : MonoBehaviour {
     }
 
     void Update () {
-		a = 0;
-		foreach ( Transform ite in transform) {
+		has_child = 0;
+		foreach ( Transform child in transform) {
 			// Unparenting while iterating relies on Unity's transform enumerator; at least one
 			// child is released per frame.
-			ite.parent = null;
-            a = 1;
+			child.parent = null;
+            has_child = 1;
         }
-		if (a == 0) {
+		if (has_child == 0) {
 			Destroy (this.gameObject);
 		}
 	}

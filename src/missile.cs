@@ -41,10 +41,10 @@ public class missile : MonoBehaviour {
 	/// Reacts only once: flag 1 means the missile has already burst and is just waiting to be
 	/// destroyed.
 	/// </summary>
-	void OnTriggerEnter(Collider coin){
+	void OnTriggerEnter(Collider other){
 		if (flag == 0) {
 			//コインに接触したとき
-			if (coin.tag == "coin" || coin.tag == "coin_cover" || coin.tag == "dai") {
+			if (other.tag == "coin" || other.tag == "coin_cover" || other.tag == "dai") {
 				crush ();
 				GameObject boom_e = Instantiate (boom);
 				// The explosion and the spawned coins start 4 units below the missile's centre.
@@ -84,18 +84,18 @@ public class missile : MonoBehaviour {
         //破壊箇所
 
         //コイン破裂
-        GameObject[] coin = GameObject.FindGameObjectsWithTag ("coin");
-        foreach (GameObject coin_t in coin) {
-            Vector3 target_pos = coin_t.transform.position - transform.position - missile_y;
+        GameObject[] coins = GameObject.FindGameObjectsWithTag ("coin");
+        foreach (GameObject target in coins) {
+            Vector3 target_pos = target.transform.position - transform.position - missile_y;
             float d = target_pos.magnitude;
-            coin_t.transform.GetComponent<Rigidbody> ().AddForce (target_pos * power/d, ForceMode.Impulse);
+            target.transform.GetComponent<Rigidbody> ().AddForce (target_pos * power/d, ForceMode.Impulse);
         	}
 	
-        GameObject[] coin_cover = GameObject.FindGameObjectsWithTag ("coin_cover");
-        foreach (GameObject coin_cover_t in coin_cover) {
-            Vector3 target_pos = coin_cover_t.transform.position - transform.position - missile_y;
+        GameObject[] covers = GameObject.FindGameObjectsWithTag ("coin_cover");
+        foreach (GameObject target in covers) {
+            Vector3 target_pos = target.transform.position - transform.position - missile_y;
             float d = target_pos.magnitude;
-            coin_cover_t.transform.GetComponent<Rigidbody> ().AddForce (target_pos * 3.0f * power/d, ForceMode.Impulse);
+            target.transform.GetComponent<Rigidbody> ().AddForce (target_pos * 3.0f * power/d, ForceMode.Impulse);
         	}
     }
 }

@@ -14,8 +14,8 @@ public class missile_CTRL : MonoBehaviour {
 	int z_r;
 	float time;
 	float y;
-	float tage_x;
-	float tage_z;
+	float target_x;
+	float target_z;
 
 	// Use this for initialization
 	void Start () {
@@ -45,10 +45,10 @@ public class missile_CTRL : MonoBehaviour {
 			// Spawns level missiles stacked 16 units apart from y 30, so they land in sequence
 			// falling at 7 units per second with gravity off.
 			for (int i = 0; i < level; i++) {
-				tage_x = 0.01f * (x_min + Random.Range (0, x_r));
-				tage_z = 0.01f * (z_min + Random.Range (0, z_r));
+				target_x = 0.01f * (x_min + Random.Range (0, x_r));
+				target_z = 0.01f * (z_min + Random.Range (0, z_r));
 				GameObject missile = Instantiate (this.missile);
-				missile.transform.position = new Vector3 (tage_x, y, tage_z);
+				missile.transform.position = new Vector3 (target_x, y, target_z);
 				missile.GetComponent<Rigidbody>().useGravity = false;
 				missile.GetComponent<Collider>().isTrigger = true;
 				missile.transform.GetComponent<Rigidbody> ().velocity = new Vector3 (0, -7.0f, 0);

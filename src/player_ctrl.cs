@@ -35,14 +35,14 @@ public class player_ctrl : MonoBehaviour {
 					ray = Camera.main.ScreenPointToRay (Input.mousePosition);
 					RaycastHit[] hit = Physics.RaycastAll (ray, Mathf.Infinity);
 
-					foreach (RaycastHit hit_starget in hit) {
+					foreach (RaycastHit hit_target in hit) {
 						// Only hits on the back panel named dai_back spawn a coin, placed 3 units
 						// further along z than the hit point.
-						if (hit_starget.collider.name == "dai_back") {
+						if (hit_target.collider.name == "dai_back") {
 							// Runs exactly once with i = 0; raising the bound would stack extra
 							// coins 1 unit apart in y.
 							for (float i = 0.0f; i < 1.0f; i = i + 1.0f) {
-								target_pos = hit_starget.point;
+								target_pos = hit_target.point;
 								target_pos.z = target_pos.z + 3.0f;
 								target_pos.y = target_pos.y + i;
 

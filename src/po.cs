@@ -29,7 +29,7 @@ public class po : MonoBehaviour {
 				rul.GetComponent<rulette_ctrl> ().rulette_start ();
 				lock_on = 2;
 				if (A != null) {
-					rul.GetComponent<rulette_ctrl> ().tage_coin = A;
+					rul.GetComponent<rulette_ctrl> ().target_coin = A;
 				}
 			}
 		}

@@ -58,7 +58,7 @@ public class rulette_ctrl : MonoBehaviour {
 
 	//ルーレットが始まった際にこのプレーヤーのコインに色を付ける
 	//プレーヤーコイン
-	public GameObject tage_coin;
+	public GameObject target_coin;
 	Color coin_color;
 	//エフェクトピンク
 	Color pink;
@@ -140,10 +140,10 @@ public class rulette_ctrl : MonoBehaviour {
 			//2:結果発表中
 			if (rulette_state == 2) {
 				//エフェクト
-				if (tage_coin != null) {
+				if (target_coin != null) {
 					if (flag_get_color == 0) {
 						pink = pocket.GetComponent<Renderer> ().material.color;
-						coin_color = tage_coin.GetComponent<Renderer> ().material.color;
+						coin_color = target_coin.GetComponent<Renderer> ().material.color;
 						flag_get_color = 1;
 					}
 					if (image_a.transform.position.y > image_b.transform.position.y) {
@@ -155,7 +155,7 @@ public class rulette_ctrl : MonoBehaviour {
 					// images fall from 16.32 to 10.25, one full cycle per image.
 					val_sin = 0.5f + 0.5f * Mathf.Sin (2.0f * (float)Math.PI * (val_y - trig_pos_y) / (val_y_max - trig_pos_y));
 					val_cos = 0.5f + 0.5f * Mathf.Cos (2.0f * (float)Math.PI * (val_y - trig_pos_y) / (val_y_max - trig_pos_y));
-					tage_coin.GetComponent<Renderer> ().material.color = val_cos * pink + val_sin * coin_color;
+					target_coin.GetComponent<Renderer> ().material.color = val_cos * pink + val_sin * coin_color;
 				}
 
 				//数字が来たら一つずつ消える。//3:一定の速さになったらストップのコマンドを送る。

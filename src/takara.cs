@@ -121,9 +121,9 @@ public class takara :MonoBehaviour
     }
 
 
-    void OnTriggerEnter(Collider coin_break) 
+    void OnTriggerEnter(Collider other) 
     {
-        if(coin_break.tag== "coin_break" || coin_break.name== "po")
+        if(other.tag== "coin_break" || other.name== "po")
         {
             // Only the first hit starts the sequence; later triggers are ignored.
             if (flag == 0)
