@@ -254,8 +254,8 @@ public class UI_TOP : MonoBehaviour {
 			}
 		}
 
-		// Both checks can fire in the same frame; the rank check runs second, so its UI_STATE 2
-		// overrides the level-up panel, which waits until after the rank screen closes.
+		// The level-up check runs first and sets e_flag to 2 when it fires, so the rank check
+		// waits until the level-up panel has closed.
 		if(e_flag == 1)
 		{
 			chk_level_up();
@@ -765,11 +765,6 @@ public class UI_TOP : MonoBehaviour {
 		if (Missile_level == 0)
 		{
 			Missile_level = 1;
-		}
-
-		if (shougou_level == 0)
-		{
-			shougou_level = 0;
 		}
 
 
