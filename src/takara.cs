@@ -129,7 +129,7 @@ public class takara :MonoBehaviour
             if (flag == 0)
             {
                 flag = 1;
-                s_rot = new Vector3(this.transform.eulerAngles.x, this.transform.eulerAngles.y, this.transform.eulerAngles.z );
+                s_rot = this.transform.eulerAngles;
                 // Per-second rates over time_end. For example, rising from y 2 to 12 over 2 s
                 // gives 5 units per second.
                 d_rot = (target_rot - s_rot) /time_end;
